@@ -125,6 +125,7 @@ public class JobTests
     public void Job07_HealthLivesCheckpointsGameOver()
     {
         Game.Load(1);
+        Assert.Equal("X" + Game.Health.PlayerLifeCount, Game.Text("Lives"));
         Game.Health.PlayerLifeCount = 3;
         Game.MoveTo(29);
         Game.MoveTo(27);
@@ -164,12 +165,15 @@ public class JobTests
         float y = Game.Position.y;
         Game.Do("wait 30");
         Assert.Equal(y, Game.Position.y, 2);
+        Game.Do("up 80", "wait 150");
+        Assert.InRange(Game.Position.y, 12, 13);
         Game.MoveTo(42, 2.75f);
         Game.Do("right 30");
         Assert.Equal(Interaction.attachedToPole, Game.State.PlayerInteractionState);
         Assert.InRange(Game.Position.x, 44, 45);
         Assert.Equal(2.75f, Game.Position.y, 2);
-        Game.Do("press magnetise", "wait 60");
+        Assert.Equal(1, Game.Player.GetComponent<Animator>().GetFloat("canWalk"));
+        Game.Do("right 60", "wait 60");
         Assert.Equal(Interaction.noInteraction, Game.State.PlayerInteractionState);
         Assert.Equal(1, Game.Body.gravityScale);
         Assert.Equal(1, Game.Position.y, 1);
@@ -191,9 +195,13 @@ public class JobTests
         Game.Seconds(1);
         Assert.Equal(Interaction.playerInRepelPod, Game.State.PlayerInteractionState);
         Assert.True(Game.Position.y > 4);
+        Assert.Equal(0, Game.Body.mass);
+        Game.Do("right 10");
+        Assert.InRange(Game.Position.x, 10.6f, 10.8f);
         Assert.Contains("pod", AudioSource.Played);
         Game.Seconds(3);
         Assert.Equal(11.5f, Game.Position.y, 1);
+        Assert.Equal(Interaction.noInteraction, Game.State.PlayerInteractionState);
         Assert.Equal(Magnetic.notMagnetised, Game.State.PlayerMagneticstate);
         Assert.False(Game.Find("PodStopper").GetComponent<BoxCollider2D>().isTrigger);
     }
@@ -207,6 +215,7 @@ public class JobTests
         Assert.Equal(Interaction.playerInSolenoid, Game.State.PlayerInteractionState);
         Assert.Equal(7.036f, Game.Body.velocity.y, 2);
         Game.MoveTo(30, 7);
+        Assert.Equal(Interaction.noInteraction, Game.State.PlayerInteractionState);
         Game.MoveTo(25, 3);
         Game.Seconds(0.2f);
         Assert.Equal(-8.036f, Game.Body.velocity.y, 2);
@@ -263,6 +272,7 @@ public class JobTests
         Assert.False(Game.Find("opt1").GetComponent<Button>().enabled);
         Game.Do("press opt3");
         Assert.Equal(Color.green, Game.Find("opt3").GetComponent<Image>().color);
+        Assert.False(Game.Find("opt2").GetComponent<Button>().enabled);
         Assert.Equal(3, Game.Health.PlayerLifeCount);
         Assert.Equal(1, Game.Jacket.JacketCount);
         Assert.Equal(bullets + 30, Game.Bullets);
@@ -317,6 +327,8 @@ public class JobTests
         Game.Do("wait 1");
         DragHandler charger = Object.FindObjectsOfType<DragHandler>().First(d => d.name == "Charger");
         Vector3 start = charger.transform.position;
+        Engine.Drag(charger.gameObject, new Vector2(300, 300));
+        Assert.Equal(300, charger.transform.position.x);
         Game.Do("drag Charger Magnet");
         Assert.Equal(start.x, charger.transform.position.x);
         Game.Do("drag Charger Charger", "drag Magnet Magnet");

@@ -83,7 +83,7 @@ public class RuleTests
 
         Game.Load(1);
         Game.Arm(1);
-        while (Game.Bullets > 0)
+        for (int shots = 0; shots < 500 && Game.Bullets > 0; shots++)
         {
             Game.Do("press shoot");
         }
