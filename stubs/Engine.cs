@@ -63,13 +63,8 @@ namespace UnityEngine
             foreach (GameObject g in objects.Where(g => g.transform.parent == null).ToList())
             {
                 Disable(g);
+                MarkDestroyed(g);
             }
-            foreach (GameObject g in objects)
-            {
-                g.destroyed = true;
-                g.components.ForEach(c => c.destroyed = true);
-            }
-            objects.Clear();
             routines.Clear();
             repeats.Clear();
             destroys.Clear();
@@ -156,7 +151,7 @@ namespace UnityEngine
             Input.pressed.Clear();
         }
 
-        private static List<MonoBehaviour> Scripts() => Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(s => s.awoken).ToList();
+        private static List<MonoBehaviour> Scripts() => Object.FindObjectsOfType<MonoBehaviour>().Where(s => s.awoken).ToList();
 
         private static void Each(string message)
         {

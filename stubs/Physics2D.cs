@@ -127,8 +127,7 @@ namespace UnityEngine
             return enter <= exit;
         }
 
-        private static IEnumerable<Collider2D> Colliders() =>
-            Engine.Live().SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled);
+        private static IEnumerable<Collider2D> Colliders() => Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled);
 
         private static (Vector2, Vector2) Bounds(Collider2D c, float margin)
         {
