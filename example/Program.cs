@@ -34,11 +34,20 @@ public static class Program
     }
 
     private static readonly Dictionary<Object, string> seen = new Dictionary<Object, string>();
+    private static List<GameObject> things = new List<GameObject>();
+    private static Transform thingsCanvas;
 
-    // What changed on the screen: texts, and the canvas's panels shown or hidden.
+    // What changed on the screen: texts, the canvas's panels shown or hidden, and the things of
+    // the level that went (picked up, killed or destroyed).
     private static void PrintScreen()
     {
         Transform canvas = GameObject.Find("Canvas")?.transform;
+        List<GameObject> now = Object.FindObjectsOfType<Collider2D>().Select(c => c.gameObject).Where(g => !g.name.EndsWith("(Clone)")).Distinct().ToList();
+        foreach (GameObject gone in canvas == thingsCanvas ? things.Except(now) : Enumerable.Empty<GameObject>())
+        {
+            Console.WriteLine(gone.name + " gone");
+        }
+        (things, thingsCanvas) = (now, canvas);
         var texts = Object.FindObjectsOfType<Text>().Select(t => ((Object)t, t.name + ": " + t.text))
             .Concat(Object.FindObjectsOfType<TextMeshProUGUI>().Select(t => ((Object)t, t.name + ": " + t.text)));
         var views = Enumerable.Range(0, canvas?.childCount ?? 0).Select(i => canvas.GetChild(i).gameObject)

@@ -279,10 +279,11 @@ public static class Scenes
         robot.AddComponent<PlayerCarrierBehaviour>().Set("playerSeat", Make("Seat", 0, 1.5f, robot)).Set("player", player)
             .Set("playerInSprite", Art("robotWithPlayer")).Set("joystick", joystick);
 
-        GameObject podGroup = Make("RepelPod", 10, 0);
+        // Past the ledge, which the robot can't jump, so the robot never leaves the pod with the player.
+        GameObject podGroup = Make("RepelPod", 42, 0);
         GameObject pod = Box(Make("Pod", 0, 5, podGroup, "RepelPod"), 3, 10, true);
         Box(Make("PodStopper", 0, 10.25f, podGroup, "repelPodStopper"), 3, 0.5f);
-        GameObject podSwitch = Trigger("PodSwitch", 6, 0.5f);
+        GameObject podSwitch = Trigger("PodSwitch", 38, 0.5f);
         podSwitch.AddComponent<SpriteRenderer>();
         RepelPodBase podBase = Switched(pod.AddComponent<RepelPodBase>(), podSwitch).Set("playerUpSpeed", 5f)
             .Set("magLines", Make("MagLines", 0, 0, pod)).Set("audioScource", pod.AddComponent<AudioSource>()).Set("audioClip", Clip("pod"));
@@ -295,6 +296,7 @@ public static class Scenes
         solenoidSwitch.AddComponent<SolenoidSwitch>().Set("solenoid", solenoid);
         Switched(solenoid.AddComponent<SolenoidVertical>(), solenoidSwitch);
         Box(Make("Ledge", 30.75f, 3), 8.5f, 6).layer = GroundLayer;
+        Info(Trigger("QuestionPickup", 15, 1), 2, true).Set("providesWinning1", true);
 
         PolarityInverer inverter = Make("PolarityInverter").AddComponent<PolarityInverer>();
         Button("invert", canvas, _ => inverter.InvertPolarity());
@@ -303,7 +305,20 @@ public static class Scenes
 
     private static void Level3()
     {
-        Kit(-10, 125);
+        Kit(-20, 125);
+        Trigger("Nail", -2, 0.5f, tag: "Nail");
+        Box(Make("GunPickup", -4, 0.5f, tag: "Respawn"), 1, 1);
+        // Pushed left for its first 3 s, then it falls; shot while the final enemy is under it, it
+        // falls on him as his killer. Left alone, it lands past his patrol.
+        GameObject suspended = Box(Box(Make("SuspendedBall", -12, 3, tag: "enemyKiller"), 1, 1), 1.2f, 1.2f, true);
+        suspended.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Make("Rope", 0, 1, suspended);
+        Make("Ball", parent: suspended);
+        suspended.AddComponent<SuspendedBall>().Set("ballMoveSpeed", 1f);
+        GameObject finalEnemy = Box(Make("FinalEnemy", -10, 1, tag: "enemy"), 1, 2);
+        finalEnemy.AddComponent<Rigidbody2D>().gravityScale = 0;
+        finalEnemy.AddComponent<FinalEnemy>().Set("wayPoints", new[] { Make("FinalWaypoint1", -13.5f, 1), Make("FinalWaypoint2", -7.5f, 1) })
+            .Set("speed", 2f).Set("patrolRadius", 0.2f).Set("hitDamageAmt", 1f);
         Trigger("Charger", 4, 0.5f).AddComponent<CollectItem>();
         Trigger("Magnet", 7, 0.5f).AddComponent<CollectItem>();
         GameObject breaker = Box(Make("BreakMagnet", 10, 0.5f), 1, 1);
@@ -344,8 +359,6 @@ public static class Scenes
         Button("showSolenoidPanel", canvas, _ => items.ShowMakeSolenoidPanel());
         Button("hideSolenoidPanel", canvas, _ => items.HideMakeSolenoidPanel());
 
-        Trigger("Nail", 37, 0.5f, tag: "Nail");
-        Box(Make("GunPickup", 39, 0.5f, tag: "Respawn"), 1, 1);
         GameObject killerBall = Make("KillerBall", tag: "Terminator");
         killerBall.AddComponent<CircleCollider2D>().isTrigger = true;
         killerBall.AddComponent<Rigidbody2D>();
@@ -362,16 +375,6 @@ public static class Scenes
         GameObject inFire = Box(Make("Level3Enemy", 82, 1, tag: "enemy"), 1, 2);
         inFire.AddComponent<Rigidbody2D>();
         inFire.AddComponent<Level3Enemy>().Set("hitDamageAmt", 0.001f);
-        GameObject suspended = Box(Box(Make("SuspendedBall", 97, 3), 1, 1), 1.2f, 1.2f, true);
-        suspended.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Make("Rope", 0, 1, suspended);
-        Make("Ball", parent: suspended);
-        suspended.AddComponent<SuspendedBall>().Set("ballMoveSpeed", 1f);
-        GameObject finalEnemy = Box(Make("FinalEnemy", 95, 1, tag: "enemy"), 1, 2);
-        finalEnemy.AddComponent<Rigidbody2D>().gravityScale = 0;
-        finalEnemy.AddComponent<FinalEnemy>().Set("wayPoints", new[] { Make("FinalWaypoint1", 100, 1), Make("FinalWaypoint2", 90, 1) })
-            .Set("speed", 2f).Set("patrolRadius", 0.2f).Set("hitDamageAmt", 0.5f);
-        Trigger("EnemyKiller", 100.5f, 1, 1, 2, "enemyKiller");
         Levels(Trigger("LevelEnd", 120, 2, 1, 4)).Set("loadOnCollision", true);
     }
 }

@@ -65,6 +65,7 @@ public class MagnetJacketBehaviour : MonoBehaviour
         else
         {
             playerStates.PlayerMagneticstate = PlayerState.playerMagStates.notMagnetised;
+            changeMagnetismPower();
             magnetismValImage.GetComponent<Image>().fillAmount = 0;
         }
 

@@ -12,7 +12,16 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => new Scene { buildIndex = Engine.activeScene };
 
         // Progress climbs to 0.9 over a few frames, then the old scene goes and the new one is built.
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Engine.LoadAsync(sceneBuildIndex);
+        // An index outside the build list logs an error and gives no operation.
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
+        {
+            if (sceneBuildIndex < 0 || sceneBuildIndex >= Engine.Scenes.Count)
+            {
+                System.Console.WriteLine("Error: no scene at build index " + sceneBuildIndex + "; the build list has " + Engine.Scenes.Count);
+                return null;
+            }
+            return Engine.LoadAsync(sceneBuildIndex);
+        }
     }
 }
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D physics: Collider2D and its boxes, Collision2D, Physics2D's queries,
-// and one plain step that the player loop runs. Colliders are axis-aligned boxes; there is no
-// rotation, friction, bounce, joint or continuous detection.
+// and one plain step that the player loop runs. Colliders are axis-aligned boxes; a body resting
+// on a solid collider has Unity's default friction (0.4); there is no rotation, bounce, joint or
+// continuous detection.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,6 +82,9 @@ namespace UnityEngine
         // Colliders this close count as touching, so a body resting on another stays in contact.
         private const float ContactMargin = 0.01f;
 
+        // Unity's friction when no physics material is set.
+        private const float Friction = 0.4f;
+
         private static Dictionary<(int, int, bool), (Collider2D, Collider2D)> contacts = new Dictionary<(int, int, bool), (Collider2D, Collider2D)>();
 
         // The first collider on a layer in the mask that the circle reaches.
@@ -146,12 +150,19 @@ namespace UnityEngine
             {
                 body.velocity += gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
+                bool resting = false;
                 foreach (Collider2D own in colliders.Where(c => bodies[c] == body && !c.isTrigger))
                 {
                     foreach (Collider2D other in colliders.Where(c => bodies[c] != body && !c.isTrigger))
                     {
-                        PushOut(body, own, other);
+                        resting |= PushOut(body, own, other);
                     }
+                }
+                if (resting)
+                {
+                    // Friction slows the sliding by its share of the weight, down to a stop.
+                    float slowed = Math.Max(0, Math.Abs(body.velocity.x) - Friction * gravity.magnitude * body.gravityScale * dt);
+                    body.velocity = new Vector2(Math.Sign(body.velocity.x) * slowed, body.velocity.y);
                 }
             }
 
@@ -187,8 +198,9 @@ namespace UnityEngine
             return aMin.x <= bMax.x && bMin.x <= aMax.x && aMin.y <= bMax.y && bMin.y <= aMax.y;
         }
 
-        // Along the shallower axis; the velocity into the other collider stops.
-        private static void PushOut(Rigidbody2D body, Collider2D own, Collider2D other)
+        // Along the shallower axis; the velocity into the other collider stops. True when pushed up
+        // out of it, as a body resting on it is.
+        private static bool PushOut(Rigidbody2D body, Collider2D own, Collider2D other)
         {
             (Vector2 aMin, Vector2 aMax) = Bounds(own, 0);
             (Vector2 bMin, Vector2 bMax) = Bounds(other, 0);
@@ -196,7 +208,7 @@ namespace UnityEngine
             float dy = Math.Min(aMax.y, bMax.y) - Math.Max(aMin.y, bMin.y);
             if (dx <= 0 || dy <= 0)
             {
-                return;
+                return false;
             }
             Vector2 velocity = body.velocity;
             if (dx < dy)
@@ -212,6 +224,7 @@ namespace UnityEngine
                 velocity.y = velocity.y * side < 0 ? 0 : velocity.y;
             }
             body.velocity = velocity;
+            return dx >= dy && own.Center.y > other.Center.y;
         }
 
         // To every script on each side whose object is still in the scene and active.

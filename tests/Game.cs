@@ -55,7 +55,7 @@ internal static class Game
     // Ammunition and the gun: level 1's, or level 3's.
     public static void Arm(int scene)
     {
-        MoveTo(scene == 1 ? 8 : 37);
-        MoveTo(scene == 1 ? 9 : 38);
+        MoveTo(scene == 1 ? 8 : -2);
+        MoveTo(scene == 1 ? 9 : -3);
     }
 }

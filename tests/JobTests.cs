@@ -183,21 +183,21 @@ public class JobTests
     public void Job10_RepelPods()
     {
         Game.Load(2);
-        Game.MoveTo(10);
+        Game.MoveTo(42);
         Game.Seconds(1);
         Assert.Equal(1, Game.Position.y, 1);
-        Game.MoveTo(6);
+        Game.MoveTo(38);
         Assert.Equal("switchOn", Game.Find("PodSwitch").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(Game.Find("MagLines"));
         Game.Magnetise(2);
         AudioSource.Played.Clear();
-        Game.MoveTo(10);
+        Game.MoveTo(42);
         Game.Seconds(1);
         Assert.Equal(Interaction.playerInRepelPod, Game.State.PlayerInteractionState);
         Assert.True(Game.Position.y > 4);
         Assert.Equal(0, Game.Body.mass);
         Game.Do("right 10");
-        Assert.InRange(Game.Position.x, 10.6f, 10.8f);
+        Assert.InRange(Game.Position.x, 42.6f, 42.8f);
         Assert.Contains("pod", AudioSource.Played);
         Game.Seconds(3);
         Assert.Equal(11.5f, Game.Position.y, 1);
@@ -239,6 +239,7 @@ public class JobTests
     public void Job12_TheRobotCarrier()
     {
         Game.Load(2);
+        Game.MoveTo(-3);
         Game.MoveTo(-10.5f);
         GameObject robot = Game.Find("Robot");
         Assert.Equal(Interaction.playerOnRobot, Game.State.PlayerInteractionState);
@@ -247,6 +248,13 @@ public class JobTests
         Assert.False(Game.Player.GetComponent<CapsuleCollider2D>().enabled);
         Assert.InRange(robot.transform.position.x, -8, -7);
         Assert.Equal(robot.transform.position.x, Game.Position.x, 2);
+        // Let go, it slides to a stop; driven to the ledge and back, the player keeps his seat.
+        Game.Do("wait 180");
+        Assert.Equal(0, robot.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.InRange(robot.transform.position.x, 5, 6);
+        Game.Do("right 150", "left 30");
+        Assert.Equal(Interaction.playerOnRobot, Game.State.PlayerInteractionState);
+        Assert.InRange(robot.transform.position.x, 20, 21);
         Animator flame = Game.Find("FlameGun").GetComponent<Animator>();
         Game.Do("key Space 3");
         Assert.True(flame.GetBool("flameOn"));
@@ -402,6 +410,8 @@ public class JobTests
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Game.Do("press level3", "wait 4");
         Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+        Game.Do("press next", "wait 4");
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
         LevelsManager levelEnd = Game.Find("LevelEnd").GetComponent<LevelsManager>();
         levelEnd.Set("loadOnCollision", false);
         Game.MoveTo(120);
@@ -436,7 +446,7 @@ public class JobTests
         Assert.False(flameAttack.GetBool("AttackOn"));
         Assert.False(carriedFlame.GetBool("AttackOn"));
         Assert.Equal(0, spawner.childCount);
-        Assert.InRange(ball.position.x, 94.4f, 95);
+        Assert.InRange(ball.position.x, -14.6f, -14.4f);
         Assert.Equal(3, ball.position.y, 2);
         Game.Seconds(1);
         Assert.Equal(1, spawner.childCount);
@@ -491,6 +501,8 @@ public class JobTests
         GameObject body = Game.Find("TestBody");
         Game.Do("key RightArrow 30");
         Assert.InRange(body.transform.position.x, -18.2f, -17.9f);
+        Game.Do("wait 60");
+        Assert.InRange(body.transform.position.x, -16.1f, -15.8f);
         Game.Do("key UpArrow 1", "wait 10", "key UpArrow 1", "wait 5");
         Assert.InRange(body.GetComponent<Rigidbody2D>().velocity.y, 5, 6);
         Game.Do("key UpArrow 1", "wait 5");

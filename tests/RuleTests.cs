@@ -52,6 +52,10 @@ public class RuleTests
         Assert.Equal(0, Game.Find("JacketFill").GetComponent<UnityEngine.UI.Image>().fillAmount);
         Game.Do("press magnetise", "wait 1");
         Assert.Equal(Magnetic.notMagnetised, Game.State.PlayerMagneticstate);
+        // The drain stopped with the last jacket: a new one stays full.
+        Game.Jacket.JacketCount = 1;
+        Game.Do("wait 60");
+        Assert.Equal(1, Game.Jacket.JacketMagnetisationValue);
     }
 
     [Fact]
@@ -67,6 +71,24 @@ public class RuleTests
         Assert.Equal(3, Game.Health.PlayerLifeCount);
         Assert.Equal(3, Game.Jacket.JacketCount);
         Game.Do("wait 70", "press closeWin", "wait 70");
+    }
+
+    [Fact]
+    public void QuestionTwoOpensTheFirstWinPanel()
+    {
+        Game.Load(2);
+        Game.MoveTo(15);
+        Game.Seconds(1.2f);
+        Assert.Equal("What makes the magnetic field of a solenoid stronger?", Game.Find("Question").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.Equal("More current through the coil", Game.Text("opt2Text"));
+        Game.Do("press opt2");
+        Game.Seconds(1.2f);
+        Assert.True(Game.Find("Win1Panel"));
+        Assert.Null(Game.Find("Win2Panel"));
+        Game.Do("press closeWin");
+        Game.Seconds(1.2f);
+        Assert.Null(Game.Find("Win1Panel"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -136,25 +158,23 @@ public class RuleTests
         Game.Do("press shoot", "wait 10", "press shoot", "wait 10", "press shoot", "wait 10", "press shoot", "wait 10");
         Assert.True(inFire);
         inFire.transform.position = new Vector3(82, 1);
-        Game.Do("press shoot", "wait 10", "press shoot", "wait 30");
-        Game.Seconds(3);
+        // Left alone, the suspended ball falls past the final enemy's patrol.
+        Game.MoveTo(-3);
+        Game.Do("left 3", "press shoot", "wait 30", "press shoot", "wait 30");
         Assert.True(finalEnemy);
-        Game.Seconds(16);
-        Assert.False(finalEnemy);
+        Game.Seconds(18);
+        Assert.True(finalEnemy);
         Assert.False(inFire);
     }
 
     [Fact]
-    public void ASuspendedBallDropsWhenShotAndEnemiesDestroyIt()
+    public void ASuspendedBallShotOverTheFinalEnemyFallsAndBothGo()
     {
         Game.Load(3);
-        Game.Arm(3);
-        Rigidbody2D ball = Game.Find("SuspendedBall").GetComponent<Rigidbody2D>();
-        Game.MoveTo(85, 3);
-        Game.Do("press shoot", "wait 50");
-        Assert.Equal(10, ball.gravityScale);
-        Game.Seconds(7);
-        Assert.False(ball);
+        Game.Do("left 50", "up 2", "wait 8", "press shoot", "wait 60");
+        Assert.True(Time.time < 3);
+        Assert.Null(Game.Find("SuspendedBall"));
+        Assert.Null(Game.Find("FinalEnemy"));
     }
 
     [Fact]
