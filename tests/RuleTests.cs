@@ -171,8 +171,9 @@ public class RuleTests
     public void ASuspendedBallShotOverTheFinalEnemyFallsAndBothGo()
     {
         Game.Load(3);
+        float loaded = Time.time;
         Game.Do("left 50", "up 2", "wait 8", "press shoot", "wait 60");
-        Assert.True(Time.time < 3);
+        Assert.True(Time.time - loaded < 3);
         Assert.Null(Game.Find("SuspendedBall"));
         Assert.Null(Game.Find("FinalEnemy"));
     }
