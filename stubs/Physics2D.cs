@@ -211,6 +211,7 @@ namespace UnityEngine
                 return false;
             }
             Vector2 velocity = body.velocity;
+            bool pushedUp = false;
             if (dx < dy)
             {
                 float side = own.Center.x < other.Center.x ? -1 : 1;
@@ -222,9 +223,10 @@ namespace UnityEngine
                 float side = own.Center.y < other.Center.y ? -1 : 1;
                 body.transform.position += new Vector3(0, side * dy);
                 velocity.y = velocity.y * side < 0 ? 0 : velocity.y;
+                pushedUp = side > 0;
             }
             body.velocity = velocity;
-            return dx >= dy && own.Center.y > other.Center.y;
+            return pushedUp;
         }
 
         // To every script on each side whose object is still in the scene and active.
