@@ -147,6 +147,9 @@ public static class Scenes
     {
         LevelButtons();
         Box(Make("Ground", (groundFrom + groundTo) / 2, -0.5f), groundTo - groundFrom, 1).layer = GroundLayer;
+        // A wall at each end, off the Ground layer, too tall to jump or be lifted over.
+        Box(Make("LeftWall", groundFrom - 0.5f, 19), 1, 40);
+        Box(Make("RightWall", groundTo + 0.5f, 19), 1, 40);
 
         GameObject cameraObject = Make("Main Camera", 0, 3, tag: "MainCamera");
         mainCamera = cameraObject.AddComponent<Camera>();
