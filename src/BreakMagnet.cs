@@ -18,7 +18,7 @@ public class BreakMagnet : MonoBehaviour
     {
 
 
-        if (collision.collider.tag == "Player" && collectedItemsManager.HasElement("Magnet") == true)
+        if (collision.collider.tag == "Player" && collectedItemsManager.HasElement("Magnet") == true && collectedItemsManager.HasElement("Magnet1") == false)
         {
             anim.enabled = true;
             collectedItemsManager.PopulateItemList("Magnet1");

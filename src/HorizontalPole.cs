@@ -31,7 +31,7 @@ public class HorizontalPole : MonoBehaviour
     protected virtual void OnCollisionEnter2D(Collision2D collision)
     {
         Debug.Log("Colission enter : " + playerStates.name);
-        if (playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised)
+        if (collision.collider.tag == "Player" && playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised)
         {
             rb.gravityScale = 0;
             playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.attachedToPole;
@@ -39,12 +39,13 @@ public class HorizontalPole : MonoBehaviour
     }
     protected virtual void OnCollisionStay2D(Collision2D collision)
     {
-        if (playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised && playerStates.PlayerInteractionState != PlayerState.playerInteractionStates.attachedToPole)
+        if (collision.collider.tag == "Player" && playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised && playerStates.PlayerInteractionState != PlayerState.playerInteractionStates.attachedToPole)
         {
+            rb.gravityScale = 0;
             playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.attachedToPole;
         }
 
-        if (playerStates.PlayerMagneticstate == PlayerState.playerMagStates.notMagnetised)
+        if (collision.collider.tag == "Player" && playerStates.PlayerMagneticstate == PlayerState.playerMagStates.notMagnetised)
         {
             playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
         }
@@ -57,8 +58,11 @@ public class HorizontalPole : MonoBehaviour
     }
     protected virtual void OnCollisionExit2D(Collision2D collision)
     {
-        playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
-        rb.gravityScale = gravityExp;
+        if (collision.collider.tag == "Player")
+        {
+            playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
+            rb.gravityScale = gravityExp;
+        }
     }
 
    

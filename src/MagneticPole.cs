@@ -32,7 +32,7 @@ public class MagneticPole : MonoBehaviour
     protected virtual void OnCollisionEnter2D(Collision2D collision)
     {
         Debug.Log("Colission enter : " + playerStates.name);
-        if (playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised)
+        if (collision.collider.tag == "Player" && playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised)
         {
             rb.gravityScale = 0;
             playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.attachedToPole;
@@ -42,11 +42,12 @@ public class MagneticPole : MonoBehaviour
     //on collision stay method handling the player behaviour on staying in contact with pole rigid body
     protected virtual void OnCollisionStay2D(Collision2D collision)
     {
-        if (playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised && playerStates.PlayerInteractionState != PlayerState.playerInteractionStates.attachedToPole)
+        if (collision.collider.tag == "Player" && playerStates.PlayerMagneticstate == PlayerState.playerMagStates.magnetised && playerStates.PlayerInteractionState != PlayerState.playerInteractionStates.attachedToPole)
         {
+            rb.gravityScale = 0;
             playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.attachedToPole;
         }
-        if (playerStates.PlayerMagneticstate == PlayerState.playerMagStates.notMagnetised)
+        if (collision.collider.tag == "Player" && playerStates.PlayerMagneticstate == PlayerState.playerMagStates.notMagnetised)
         {
             playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
         }
@@ -55,7 +56,10 @@ public class MagneticPole : MonoBehaviour
     //on collision exit method to handle the player behaviour on contact with pole rigid body
     protected virtual void OnCollisionExit2D(Collision2D collision)
     {
-        playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
-        rb.gravityScale = gravityExp;
+        if (collision.collider.tag == "Player")
+        {
+            playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
+            rb.gravityScale = gravityExp;
+        }
     }
 }

@@ -56,8 +56,8 @@ public class PlayerHealthManager : MonoBehaviour
 
     }
 
-    //on collision exit 
-    private void OnCollisionExit2D(Collision2D collision)
+    //on collision stay 
+    private void OnCollisionStay2D(Collision2D collision)
     {
         if(collision.transform.tag == "enemy")             //collision with active enemy
         {

@@ -133,9 +133,9 @@ public class PlayerMovements : MonoBehaviour
     }
 
     /// <summary>
-    /// Fall distance is measured from playerStartFallY, which is reset only after a long-fall
-    /// landing or while holding a pole. For example, a start of 12 and a landing at 1 gives 11,
-    /// which meets the threshold of 10.
+    /// Fall distance is measured from playerStartFallY, which is set on leaving the ground, after a
+    /// long-fall landing and while holding a pole. For example, a start of 12 and a landing at 1
+    /// gives 11, which meets the threshold of 10.
     /// </summary>
     void HandleFalls()
     {
@@ -159,6 +159,7 @@ public class PlayerMovements : MonoBehaviour
         // fallActivated lets this run only once per airborne spell. Pole time is excluded.
         if (!isOnGround && !fallActivated && playerState.playerinteractionState != PlayerState.playerInteractionStates.attachedToPole)
         {
+            playerStartFallY = transform.position.y;
             playerFallDistance = 0;
             fallActivated = true;
         }
@@ -262,6 +263,7 @@ public class PlayerMovements : MonoBehaviour
         if (collision.tag == "repelPodStopper")
         {
             playerState.PlayerMagneticstate = PlayerState.playerMagStates.notMagnetised;
+            magnetJacket.GetComponent<MagnetJacketBehaviour>().changeMagnetismPower(false);
             // After the player leaves it, the stopper becomes a solid collider and no longer acts
             // as a trigger.
             collision.transform.GetComponent<BoxCollider2D>().isTrigger = false;
@@ -270,6 +272,7 @@ public class PlayerMovements : MonoBehaviour
         if (collision.tag == "RepelPod")
         {
             playerState.PlayerMagneticstate = PlayerState.playerMagStates.notMagnetised;
+            magnetJacket.GetComponent<MagnetJacketBehaviour>().changeMagnetismPower(false);
         }
     }
 

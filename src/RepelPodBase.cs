@@ -84,7 +84,10 @@ public class RepelPodBase : MonoBehaviour
     //on trigger exit for getting out of repel pod's influence
     private void OnTriggerExit2D(Collider2D collision)
     {
-        playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
+        if (collision.tag == "Player")
+        {
+            playerStates.PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
+        }
     }
 
     //method to change the pod activity status based on the player interaction with switch

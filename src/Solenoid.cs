@@ -16,6 +16,7 @@ public class Solenoid : MonoBehaviour
     protected PlayerState playerStates;
     protected Rigidbody2D playerrRb;
     protected bool isNormal = true;                   //state if the solenoid pole is intial or inverted
+    protected bool isPlayerInRange;                   //whether the player is in this solenoid's range
 
     //Awake function to intialsie the necessary refernces
     private void Awake()
@@ -30,6 +31,7 @@ public class Solenoid : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
+            isPlayerInRange = true;
             //changing state on player contact for deciding force action
             collision.transform.GetComponent<PlayerState>().PlayerInteractionState = PlayerState.playerInteractionStates.playerInSolenoid;
         }
@@ -40,6 +42,7 @@ public class Solenoid : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
+            isPlayerInRange = false;
             //reverting state on player contact for deciding no force action
             collision.transform.GetComponent<PlayerState>().PlayerInteractionState = PlayerState.playerInteractionStates.noInteraction;
         }

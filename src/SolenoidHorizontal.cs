@@ -48,7 +48,7 @@ public class SolenoidHorizontal : Solenoid
     //update handles the force exertion when player is in soleniod's range
     void Update()
     {
-        if (playerStates.PlayerInteractionState == PlayerState.playerInteractionStates.playerInSolenoid)        //checking if player is in soleniod range
+        if (isPlayerInRange && playerStates.PlayerInteractionState == PlayerState.playerInteractionStates.playerInSolenoid)        //checking if player is in soleniod range
         {
             HandlePlayerBehaviour();        //dedicated function for the player actions
         }

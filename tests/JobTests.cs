@@ -35,6 +35,10 @@ public class JobTests
     public void Job02_ALongFallCostsJacketMagnetism()
     {
         Game.Load(1);
+        Game.Jacket.JacketMagnetisationValue = 1;
+        Game.MoveTo(2, 12);
+        Game.Do("wait 120");
+        Assert.InRange(Game.Jacket.JacketMagnetisationValue, 0.49f, 0.5f);
         Game.Magnetise(2);
         Game.MoveTo(-3, 12);
         Assert.Equal(Interaction.attachedToPole, Game.State.PlayerInteractionState);
@@ -48,6 +52,9 @@ public class JobTests
     {
         Game.Load(1);
         Material shader = Game.Player.GetComponent<SpriteRenderer>().material;
+        Game.Jacket.JacketCount = 0;
+        Game.Do("press magnetise", "wait 1");
+        Assert.Equal(0f, shader.GetFloat("Vector1_30C914BD"));
         Game.Magnetise(1);
         Game.Do("wait 60");
         Assert.Equal(Magnetic.magnetised, Game.State.PlayerMagneticstate);
@@ -128,8 +135,9 @@ public class JobTests
         Assert.Equal("X" + Game.Health.PlayerLifeCount, Game.Text("Lives"));
         Game.Health.PlayerLifeCount = 3;
         Game.MoveTo(29);
+        Game.Seconds(2);
         Game.MoveTo(27);
-        Assert.InRange(Game.HealthBar, 0.99f, 0.9995f);
+        Assert.InRange(Game.HealthBar, 0.89f, 0.91f);
         Game.MoveTo(2);
         Game.MoveTo(50);
         Game.Seconds(7.5f);
@@ -177,6 +185,11 @@ public class JobTests
         Assert.Equal(Interaction.noInteraction, Game.State.PlayerInteractionState);
         Assert.Equal(1, Game.Body.gravityScale);
         Assert.Equal(1, Game.Position.y, 1);
+        Game.Load(1);
+        Game.MoveTo(-3);
+        Game.Magnetise(2);
+        Game.Do("wait 2");
+        Assert.Equal(0, Game.Body.gravityScale);
     }
 
     [Fact]
@@ -204,6 +217,9 @@ public class JobTests
         Assert.Equal(Interaction.noInteraction, Game.State.PlayerInteractionState);
         Assert.Equal(Magnetic.notMagnetised, Game.State.PlayerMagneticstate);
         Assert.False(Game.Find("PodStopper").GetComponent<BoxCollider2D>().isTrigger);
+        float value = Game.Jacket.JacketMagnetisationValue;
+        Game.Seconds(1);
+        Assert.Equal(value, Game.Jacket.JacketMagnetisationValue);
     }
 
     [Fact]
