@@ -71,7 +71,7 @@ public class CollectedItemsManager : MonoBehaviour
             Debug.Log("Congratulations you have made a solenoid. Now use it too cross the water");
             congratPanel.SetActive(true);
             solenoidInScene.SetActive(true);
-            makeSolenoid.DesTroyTrigger();
+            makeSolenoid.DestroyTrigger();
             CollectedUI.SetActive(false);
 
         }

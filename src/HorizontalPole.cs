@@ -7,7 +7,7 @@ public class HorizontalPole : MonoBehaviour
     protected PlayerState playerStates;
     protected MagnetJacketBehaviour jacket;
     protected Rigidbody2D rb;
-    protected float playermovedDistanceOnPOle;
+    protected float playerMovedDistanceOnPole;
     private GameObject poleBase;
     private Vector3 poleBasePosition;
     private float playerDistance;

@@ -9,7 +9,7 @@ public class MagneticPole : MonoBehaviour
     protected Rigidbody2D rb;                  //refrence to player rigid body
 
     //factors changed in each codes but common
-    protected float playermovedDistanceOnPOle; //stores the distance to translated on the pole
+    protected float playerMovedDistanceOnPole; //stores the distance to translated on the pole
     private GameObject poleBase;               //the object where the base of the pole
     private Vector3 poleBasePosition;          //stores the position of the base
     private float playerDistance;              //stores the distance between player and pole base current position

@@ -13,7 +13,7 @@ public class MakeSolenoid : MonoBehaviour
 
         }
     }
-    public void DesTroyTrigger()
+    public void DestroyTrigger()
     {
         Destroy(transform.gameObject);
     }

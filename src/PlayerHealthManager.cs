@@ -99,11 +99,11 @@ public class PlayerHealthManager : MonoBehaviour
         Debug.Log("Player Dead");
         transform.position = respawnPosition;                    //placing the player at a  previosly set respawn point
         transform.GetComponent<Animator>().SetBool("isRespawn", true);//aniamtion on respawn
-        StartCoroutine(AfterRespwanHandler());                   //resetting the state after sometime after respawn
+        StartCoroutine(AfterRespawnHandler());                   //resetting the state after sometime after respawn
     }
 
     //hleper enumerator to wait before resetting the state after respawn
-    IEnumerator AfterRespwanHandler()
+    IEnumerator AfterRespawnHandler()
     {
         yield return new WaitForSeconds(1.0f);                   //waitins function
         anim.SetBool("isRespawn", false);

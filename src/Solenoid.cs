@@ -14,7 +14,7 @@ public class Solenoid : MonoBehaviour
     //all refernce obects needed for the solenoid
     protected PlayerMovements player;               
     protected PlayerState playerStates;
-    protected Rigidbody2D playerrRb;
+    protected Rigidbody2D playerRb;
     protected bool isNormal = true;                   //state if the solenoid pole is intial or inverted
     protected bool isPlayerInRange;                   //whether the player is in this solenoid's range
 
@@ -22,7 +22,7 @@ public class Solenoid : MonoBehaviour
     private void Awake()
     {
         player = FindObjectOfType<PlayerMovements>();               //finding player controller script
-        playerrRb = player.GetComponent<Rigidbody2D>();             // finding player rigid body
+        playerRb = player.GetComponent<Rigidbody2D>();              // finding player rigid body
         solState = SolenoidOrientationStates.normal;                //setting state to normal
     }
 

@@ -88,13 +88,13 @@ public class SolenoidHorizontal : Solenoid
         float totalForce = ForceOnPlayer();
 
         //Solenoid only pushes the player in left direction ( horizontally )
-        playerrRb.velocity = new Vector2(totalForce * 24, 0);
+        playerRb.velocity = new Vector2(totalForce * 24, 0);
 
         //decreasing the gravity to show if the player is being atttracted to the batery
-        playerrRb.gravityScale = 0;
+        playerRb.gravityScale = 0;
 
         //moving the mover alone with the player
-        batteryMover.transform.position = new Vector2(playerrRb.transform.position.x - 7, playerrRb.transform.position.y);
+        batteryMover.transform.position = new Vector2(playerRb.transform.position.x - 7, playerRb.transform.position.y);
     }
 
     void OnDisable()

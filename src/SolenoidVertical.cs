@@ -16,7 +16,7 @@ public class SolenoidVertical : MonoBehaviour
 
     private PlayerMovements player;            //refernce for the player controller
 
-    private Rigidbody2D playerrRb;             //reference for the player rigid body
+    private Rigidbody2D playerRb;              //reference for the player rigid body
 
     private float totalForce;                  //total force exerted on player
     private float force;                       //total force just exerted
@@ -28,7 +28,7 @@ public class SolenoidVertical : MonoBehaviour
     {
         solenoidImage = transform.GetChild(0).gameObject;                  //reffrence for solenoid image
         player = FindObjectOfType<PlayerMovements>();                      //finding player controller cs
-        playerrRb = player.GetComponent<Rigidbody2D>();                    //finding player rigid body
+        playerRb = player.GetComponent<Rigidbody2D>();                     //finding player rigid body
         if(isSolenoidActive == true)
         {
             switchObject.GetComponent<SpriteRenderer>().sprite = switchOnImage;    //decideing the swtich image to on
@@ -119,6 +119,6 @@ public class SolenoidVertical : MonoBehaviour
         force = ForceOnPlayer();
 
         //force on player is applied in vertical direction only
-        playerrRb.velocity = new Vector2(0,force*1);
+        playerRb.velocity = new Vector2(0,force*1);
     }
 }
