@@ -14,14 +14,13 @@ public class DropHandler : MonoBehaviour, IDropHandler
     public void OnDrop(PointerEventData eventData)
     {
 
-        string ar1 = transform.name;
-        string ar2 = eventData.pointerDrag.name;
-        if (ar1 == ar2)
+        string droppedName = eventData.pointerDrag.name;
+        if (transform.name == droppedName)
         {
             eventData.pointerDrag.GetComponent<DragHandler>().returnToOrigPos = false;
             eventData.pointerDrag.gameObject.SetActive(false);
 
-            collectedItemsManager.HandleItemPlaced(ar2);
+            collectedItemsManager.HandleItemPlaced(droppedName);
 
             transform.GetChild(0).gameObject.SetActive(true);
 

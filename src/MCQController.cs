@@ -60,11 +60,11 @@ public class MCQController : MonoBehaviour
 
     }
 
-    public void LoadQuestion(int num,GameObject gO)
+    public void LoadQuestion(int num,GameObject triggerObject)
     {
         qnNum = num;
         helpNum = num;
-        qnTriggerObject = gO;
+        qnTriggerObject = triggerObject;
 
         win1Panel.SetActive(false);
         win2Panel.SetActive(false);

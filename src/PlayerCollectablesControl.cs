@@ -40,10 +40,10 @@ public class PlayerCollectablesControl : MonoBehaviour
     //method to handle the magnetisation
     private void HandleJacketMagnetisation()
     {
-        float makJacket = magnetJacket.GetComponent<MagnetJacketBehaviour>().JacketMagnetisationValue;        //getting jacket magnetisation value
+        float jacketMagnetisation = magnetJacket.GetComponent<MagnetJacketBehaviour>().JacketMagnetisationValue;        //getting jacket magnetisation value
 
         //if player is not magnetised and has a jacket with a non zero value then gets magnetised else diasable it by turning off the magnetisation
-        if(playerStates.PlayerMagneticstate == PlayerState.playerMagStates.notMagnetised && makJacket > 0 && magnetJacket.GetComponent<MagnetJacketBehaviour>().JacketCount > 0)
+        if(playerStates.PlayerMagneticstate == PlayerState.playerMagStates.notMagnetised && jacketMagnetisation > 0 && magnetJacket.GetComponent<MagnetJacketBehaviour>().JacketCount > 0)
         {
             playerStates.PlayerMagneticstate = PlayerState.playerMagStates.magnetised;                                          //changing player state
             magnetJacket.GetComponent<MagnetJacketBehaviour>().changeMagnetismPower(true);                                      //jacket canvas is intimated about magnetisation
